@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<%= Request["Err"] == "2" ? "没有此操作的权限" : "" %>
