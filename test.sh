@@ -7,8 +7,8 @@ db=$t/src/WebSite/App_Data/shop.db
 rm -f $db
 sqlite3 $db < $t/src/WebSite/App_Data/schema.sql
 sed -n 's/^    sqlite3 [^ ]* "\(.*\)"$/\1/p' README.md | sqlite3 $db
-sqlite3 $db "INSERT INTO Admin VALUES ('clerk', 'clerk', '')"
-$t/run.sh > $t/log 2>&1 &
+sqlite3 $db "INSERT INTO Admin VALUES ('d''Arcy', 'clerk', '')"
+LANG=de_DE.UTF-8 $t/run.sh > $t/log 2>&1 &
 trap "kill $!; rm -rf $t" EXIT
 u=http://127.0.0.1:8080/admin
 for i in $(seq 60); do curl -sf -o /dev/null $u/Login.aspx && break; sleep 1; done
@@ -44,12 +44,19 @@ ok test "$(sqlite3 $db "SELECT Pmoney FROM peiSong WHERE ComName=1 AND provinceN
 get logistics/upLogistics.aspx
 ok has 'value="3.5"'
 ok has 'hidMoney" value="1"'
+sqlite3 $db "INSERT INTO BaseTable VALUES (6, 'Xi''an', '10')"
+get logistics/upLogistics.aspx
+ok test "$(grep -A1 '>北京<' $t/p | grep -o 'value="[^"]*')" = 'value="2'
+post logistics/update.aspx -d BtnArchive=x -d MoneyValue= -d MoneyValue=1 -d MoneyValue=2 -d MoneyValue=3.5
+ok has 'Xi\\u0027an'
+post logistics/update.aspx -d BtnArchive=x -d MoneyValue=4 -d MoneyValue=1 -d MoneyValue=2 -d MoneyValue=3.5
+ok test "$(rows)" = 4
 post logistics/update.aspx -d __EVENTTARGET=DropComName -d DropComName=2
 ok has 'selected="selected" value="2">圆通'
 ok has 'hidMoney" value="0"'
 rm $t/c
 get logistics/upLogistics.aspx
-login clerk clerk
+login "d'Arcy" clerk
 ok has '没有此操作的权限'
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

@@ -12,7 +12,7 @@ namespace MiteTo
     {
         public bool UserRight(string strPage)
         {
-            DataTable dtb = clsSqlConn.SQLReturn("SELECT Rights FROM Admin WHERE AdminName='" + User.Identity.Name + "'");
+            DataTable dtb = clsSqlConn.SQLReturn("SELECT Rights FROM Admin WHERE AdminName=@name", new SqliteParameter("@name", User.Identity.Name));
             return dtb.Rows.Count > 0 && ("," + dtb.Rows[0]["Rights"] + ",").Contains("," + strPage + ",");
         }
     }
@@ -51,12 +51,12 @@ namespace MiteTo
     {
         public static void Show(string strMsg)
         {
-            HttpContext.Current.Response.Write("<script>alert('" + strMsg + "');</script>");
+            HttpContext.Current.Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(strMsg) + "');</script>");
         }
 
         public static void ShowAndRedirect(string strMsg, string strUrl)
         {
-            HttpContext.Current.Response.Write("<script>alert('" + strMsg + "');location.href='" + strUrl + "';</script>");
+            HttpContext.Current.Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(strMsg) + "');location.href='" + HttpUtility.JavaScriptStringEncode(strUrl) + "';</script>");
         }
     }
 
@@ -73,10 +73,12 @@ namespace MiteTo
             }
         }
 
-        public static DataTable SQLReturn(string sqlText)
+        public static DataTable SQLReturn(string sqlText, params SqliteParameter[] prms)
         {
             DataTable dtb = new DataTable();
-            new SqliteDataAdapter(sqlText, strConn).Fill(dtb);
+            SqliteDataAdapter sda = new SqliteDataAdapter(sqlText, strConn);
+            sda.SelectCommand.Parameters.AddRange(prms);
+            sda.Fill(dtb);
             return dtb;
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using MiteTo;
 
 namespace mttShopBL
@@ -20,7 +21,7 @@ namespace mttShopBL
 
         public static string Insert(Md_peiSong model, bool blnReturnSql)
         {
-            string sqlText = "INSERT INTO peiSong (ComName,provinceName,Pmoney) VALUES (" + model.ComName + ",'" + model.provinceName + "'," + model.Pmoney + ");";
+            string sqlText = "INSERT INTO peiSong (ComName,provinceName,Pmoney) VALUES (" + model.ComName + ",'" + model.provinceName.Replace("'", "''") + "'," + model.Pmoney.ToString(CultureInfo.InvariantCulture) + ");";
             if (!blnReturnSql)
             {
                 clsSqlConn.SQLNotReturn(sqlText);

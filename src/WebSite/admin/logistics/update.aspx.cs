@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -61,7 +62,7 @@ public partial class admin_logistics_update : conn
                 try
                 {
                     LitMoneyList.Text += "<td class=\"BotDas\"><input type=\"text\" name=\"MoneyValue\" style=\"width:60px\" onkeyup=\"onlyNumAndD(this)\" " +
-                        "value=\"" + dtb.Rows[i]["Pmoney"].ToString() + "\" /></td>\n";
+                        "value=\"" + Convert.ToString(dtb.Select("provinceName='" + dtbSheng.Rows[i]["BaseName"].ToString().Replace("'", "''") + "'")[0]["Pmoney"], CultureInfo.InvariantCulture) + "\" /></td>\n";
                 }
                 catch
                 {
@@ -137,7 +138,7 @@ public partial class admin_logistics_update : conn
             }
             mttShopBL.Md_peiSong align = new mttShopBL.Md_peiSong();
             align.ComName = Convert.ToInt16(DropComName.SelectedValue);
-            align.Pmoney = Convert.ToDouble(arr[i]);
+            align.Pmoney = Convert.ToDouble(arr[i], CultureInfo.InvariantCulture);
             align.provinceName = arrShengName[i];
 
             sqlText += mttShopBL.BLpeiSong.Insert(align, true);
