@@ -136,12 +136,12 @@ public partial class admin_logistics_update : conn
                 clsJavaScript.Show("快递到 " + arrShengName[i] + " 的价格尚没有输入");
                 return;
             }
-            mttShopBL.Md_peiSong align = new mttShopBL.Md_peiSong();
-            align.ComName = Convert.ToInt16(DropComName.SelectedValue);
-            align.Pmoney = Convert.ToDouble(arr[i], CultureInfo.InvariantCulture);
-            align.provinceName = arrShengName[i];
+            mttShopBL.Md_peiSong model = new mttShopBL.Md_peiSong();
+            model.ComName = Convert.ToInt16(DropComName.SelectedValue);
+            model.Pmoney = Convert.ToDouble(arr[i], CultureInfo.InvariantCulture);
+            model.provinceName = arrShengName[i];
 
-            sqlText += mttShopBL.BLpeiSong.Insert(align, true);
+            sqlText += mttShopBL.BLpeiSong.Insert(model, true);
             if (i < arrShengName.Length - 1)
             {
                 sqlText += "\n";
